@@ -52,15 +52,14 @@ public class FPSConnectorTests
             Assert.True((bool)Field(proxy, "m_dumpData"));
             Assert.Equal("dump.bin", Field(proxy, "m_dumpLocation"));
 
-            connector.SetFPSDumpParams((NativeChar*)empty, true);
-            Assert.False((bool)Field(proxy, "m_dumpData"));
-            connector.SetFPSDumpParams((NativeChar*)dump, true);
-            connector.SetFPSDumpParams(null, true);
-            Assert.False((bool)Field(proxy, "m_dumpData"));
-            connector.SetFPSDumpParams((NativeChar*)dump, true);
-            connector.SetFPSDumpParams((NativeChar*)other, false);
-            Assert.False((bool)Field(proxy, "m_dumpData"));
-            Assert.Equal("dump.bin", Field(proxy, "m_dumpLocation"));
+            // Each call turns dumping off and keeps the earlier path.
+            foreach (IntPtr path in new[] { (IntPtr)empty, IntPtr.Zero, (IntPtr)other })
+            {
+                connector.SetFPSDumpParams((NativeChar*)dump, true);
+                connector.SetFPSDumpParams((NativeChar*)path, path != (IntPtr)other);
+                Assert.False((bool)Field(proxy, "m_dumpData"));
+                Assert.Equal("dump.bin", Field(proxy, "m_dumpLocation"));
+            }
         }
     }
 }
