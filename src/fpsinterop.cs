@@ -245,7 +245,7 @@ internal unsafe partial class NativeBuffer : msclr.interop.context_node_base, ID
         // A null pointer means no native buffer is held.
         if (_ptr != null)
         {
-            FreeNative((void*)_ptr);
+            FreeNative(_ptr);
         }
     }
     
